@@ -309,6 +309,8 @@ namespace dalveTra
 		private void frmRegistry_Load(object sender, System.EventArgs e)
 		{
 			label6.Text = "veldeBex Registry Cleaner";
+			// The size is set before the Resize handler is attached, so the first shape is set here.
+			frmRegistry_Resize(sender, e);
 		}
 
 		private void LblClose_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
