@@ -1,5 +1,7 @@
 using System;
 using System.Drawing;
+using System.IO;
+using System.Threading;
 using System.Reflection;
 using System.Windows.Forms;
 using NUnit.Framework;
@@ -116,6 +118,21 @@ namespace dalveTra.Tests
 			showDialog();
 			raiseEvent(m_frmRegistry.Controls["LblOrderLater"], "OnClick", EventArgs.Empty);
 			Assert.IsTrue(m_frmRegistry.IsDisposed);
+		}
+
+		[Test]
+		public void orderOpensThePurchasePageInTheBrowser()
+		{
+			string strLog = Path.GetTempFileName();
+			Environment.SetEnvironmentVariable("IEXPLORE_LOG", strLog);
+			raiseEvent(m_frmRegistry.Controls["LblOrder"], "OnClick", EventArgs.Empty);
+			for (int i = 0; i < 50 && new FileInfo(strLog).Length == 0; i++)
+			{
+				Thread.Sleep(100);
+			}
+			Assert.AreEqual("http://www.veldebex.example/buy/buy-registry-cleaner.html\n", File.ReadAllText(strLog));
+			Assert.IsFalse(m_frmRegistry.IsDisposed);
+			File.Delete(strLog);
 		}
 	}
 }
