@@ -386,6 +386,14 @@ namespace dalveTra
 			String strLicenseKey;
 
 			strLicenseKey = textBox1.Text.Trim(); 
+			if (DoRegistrationSingle(strLicenseKey) == IntPtr.Zero)
+			{
+				MessageBox.Show("The registration code is invalid.", "veldeBex Registry Cleaner");
+			}
+			else
+			{
+				Close();
+			}
 		}
 		///////////////////////////////////////////////////////////////////////////////
 		//					打开网页购买注册									///

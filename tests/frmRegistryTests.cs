@@ -134,5 +134,30 @@ namespace dalveTra.Tests
 			Assert.IsFalse(m_frmRegistry.IsDisposed);
 			File.Delete(strLog);
 		}
+
+		[Test]
+		public void registerTellsTheUserTheLicenceLibraryRefusedTheCode()
+		{
+			string strMessage = null;
+			System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+			timer.Interval = 200;
+			timer.Tick += delegate
+			{
+				Form messageBox = Application.OpenForms[Application.OpenForms.Count - 1];
+				if (messageBox != m_frmRegistry)
+				{
+					timer.Stop();
+					// Mono's MessageBox form keeps its text in this field.
+					strMessage = (string)messageBox.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(messageBox);
+					messageBox.Close();
+				}
+			};
+			timer.Start();
+			m_frmRegistry.Controls["textBox1"].Text = "  ABCD-1234  ";
+			raiseEvent(m_frmRegistry.Controls["LblRegister"], "OnClick", EventArgs.Empty);
+			Assert.AreEqual("The registration code is invalid.", strMessage);
+			Assert.IsFalse(m_frmRegistry.IsDisposed);
+			Assert.AreEqual("  ABCD-1234  ", m_frmRegistry.Controls["textBox1"].Text);
+		}
 	}
 }
