@@ -332,6 +332,7 @@ namespace dalveTra
 			// m_strCurrentFilePath. Image.FromFile throws if one is missing.
 			Image commImage = Image.FromFile(publicFunction.m_strCurrentFilePath + "BtnCommHot.PNG");
 			Label theLabel = (Label)sender;
+			Image oldImage = theLabel.Image;
 			// One handler serves all four labels, so it dispatches on the Name string. Renaming a
 			// label in the designer without changing these strings silently drops its hover image.
 			if (theLabel.Name == "LblClose")
@@ -348,6 +349,11 @@ namespace dalveTra
 			{
 				LblOrderLater.Image = commImage;
 			}
+			// Release the replaced image, and the common one where no label took it.
+			if (theLabel.Image != oldImage)
+				oldImage.Dispose();
+			if (theLabel.Image != commImage)
+				commImage.Dispose();
 		}
 
 		private void LblClose_MouseLeave(object sender, System.EventArgs e)
@@ -356,6 +362,7 @@ namespace dalveTra
 			// the same dispatch.
 			Image commImage = Image.FromFile(publicFunction.m_strCurrentFilePath + "BtnCommNormal.PNG");
 			Label theLabel = (Label)sender;
+			Image oldImage = theLabel.Image;
 			if (theLabel.Name == "LblClose")
 				LblClose.Image = Image.FromFile(publicFunction.m_strCurrentFilePath + "BtnCloseNormal.PNG");
 			else if(theLabel.Name == "LblRegister")
@@ -370,6 +377,11 @@ namespace dalveTra
 			{
 				LblOrderLater.Image = commImage;
 			}
+			// Release the replaced image, and the common one where no label took it.
+			if (theLabel.Image != oldImage)
+				oldImage.Dispose();
+			if (theLabel.Image != commImage)
+				commImage.Dispose();
 		}		
 		///////////////////////////////////////////////////////////////////////////////
 		//					稍后购买程序的操作										///
@@ -404,6 +416,7 @@ namespace dalveTra
 			Proc.StartInfo.FileName = "iexplore.exe";
 			Proc.StartInfo.Arguments = "http://www.veldebex.example/buy/buy-registry-cleaner.html";
 			Proc.Start();            
+			Proc.Dispose();
 		}
 		#endregion
 	}
