@@ -11,7 +11,7 @@ using Microsoft.Win32;
 namespace dalveTra
 {
 	/// <summary>
-	/// Summary description for Register.
+	/// Summary description for frmRegistry.
 	/// </summary>
 	public class frmRegistry : System.Windows.Forms.Form
 	{
@@ -244,7 +244,7 @@ namespace dalveTra
 
 		#region Function
 		/////////////////////////////////////////////////////////////////
-		// 函数名：frmRegister_Paint
+		// 函数名：frmRegistry_Paint
 		// 功  能：绘制窗口的图像。
 		// 参  数：object sender，为引发事件的对象。
 		//         PaintEventArgs e。
@@ -254,7 +254,7 @@ namespace dalveTra
 			publicFunction.DrawFormBackgroundImage( publicFunction.FormType.FT_SubForm, e.Graphics, Width, Height );
 		}
 		/////////////////////////////////////////////////////////////////
-		// 函数名：frmRegister_MouseDown
+		// 函数名：frmRegistry_MouseDown
 		// 功  能：此事件允许鼠标点击窗口顶端实现拖动。
 		// 参  数：object sender，为引发事件的对象。
 		//         MouseEventArgs e。
@@ -271,7 +271,7 @@ namespace dalveTra
 			}
 		}
 		/////////////////////////////////////////////////////////////////
-		// 函数名：frmRegister_MouseMove
+		// 函数名：frmRegistry_MouseMove
 		// 功  能：此事件允许鼠标点击窗口顶端实现拖动。
 		// 参  数：object sender，为引发事件的对象。
 		//         MouseEventArgs e。
